@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Music_Scena_Gra : MonoBehaviour {
+
+
+	public AudioSource Audio;
+
+	/// <summary>
+	/// Persists across loads; requires an object tagged "Music_Scena_Gra".
+	/// </summary>
+	public virtual void Awake (){
+			DontDestroyOnLoad(gameObject);
+			Audio = (GameObject.FindWithTag("Music_Scena_Gra").GetComponent(typeof(AudioSource))) as AudioSource;
+
+
+
+	}
+
+	
+	public virtual void Update (){
+			// playOnAwake only affects later activations, not a sound that is already playing.
+			if(Application.loadedLevelName == "Scena_Gra" || Application.loadedLevelName == "Scena_Gra2") Audio.playOnAwake = true;
+			else Audio.playOnAwake = false;
+		}
+	public virtual void Main (){
+	}
+}
