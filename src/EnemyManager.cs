@@ -9,10 +9,6 @@ public class EnemyManager : MonoBehaviour {
 	public float spawnTime = 3f;
 	public Transform[] spawnPoints;
 	public int i = 0;
-	/// <summary>
-	/// The i &lt; 30 check runs only once at start, so it does not limit how many spawns the
-	/// repeating call makes.
-	/// </summary>
 	public virtual void Start (){
 		if(i < 30){
 		InvokeRepeating("Spawn", spawnTime, spawnTime);
@@ -20,8 +16,9 @@ public class EnemyManager : MonoBehaviour {
 	}
 	public virtual void Spawn (){
 
-		// Spawning pauses while Health is 0 or below but the repeat keeps firing.
-		if(Health <= 0.0 ){
+		// Spawning pauses while Health is 0 or below and stops after 30 spawns, but the repeat
+		// keeps firing.
+		if(Health <= 0.0 || i >= 30){
 		return;
 		}
 

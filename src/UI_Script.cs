@@ -79,23 +79,11 @@ public virtual void Update (){
 	
 	else if(Application.loadedLevelName == "Scena_Gra2"){
 			if(car.speedM > 0){
-				// Time counts only after all 15 checkpoints; this reads its own checkPoint field,
-				// not car.checkPoint.
-				if(checkPoint >= 15){
+				// Time counts only after all 15 checkpoints.
+				if(car.checkPoint >= 15){
 				
 				timer1 += Time.deltaTime;
-			
-				if(car.speedM <= 0){
-			
-					if(i <= 0 && car.speedM <= 0 && timer1 >= 10){
-						i = (int)(timer1 * 25);
-			
-						GM.cashCount = GM.cashCount + i;
-						cash = GM.cashCount;			
-						PlayerPrefs.SetFloat("Cash_Count", cash);
-					}
-				}		
-				else i = 0;
+				i = 0;
 				
 				}
 			}
@@ -103,11 +91,19 @@ public virtual void Update (){
 			else{
 			timer -= Time.deltaTime;
 			
-			// Only the saved value is written; GM.bestCheckPoint stays stale until the next
-			// launch.
-			if(checkPoint > GM.bestCheckPoint) PlayerPrefs.SetInt("Best_CheckPoint", checkPoint);
+			if(car.checkPoint > GM.bestCheckPoint){
+			GM.bestCheckPoint = car.checkPoint;
+			PlayerPrefs.SetInt("Best_CheckPoint", car.checkPoint);
+			}
 			
+					// Pays once per crash, as in survival mode.
+					if(i <= 0 && car.speedM <= 0 && timer1 >= 10){
+						i = (int)(timer1 * 25);
 			
+						GM.cashCount = GM.cashCount + i;
+						cash = GM.cashCount;			
+						PlayerPrefs.SetFloat("Cash_Count", cash);
+					}
 			
 			}
 	

@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,6 +17,11 @@ public class JobTests {
 		return PlayerPrefs.path;
 	}
 
+	// From the menu to the car choice in the given mode.
+	static void ToCars(string mode = "SurvivalMod"){
+		Do("click Play", "click " + mode, "click PlayButton");
+	}
+
 	static void Do(params string[] commands){
 		foreach(string command in commands) Program.Command(command);
 	}
@@ -28,6 +32,15 @@ public class JobTests {
 	}
 
 	static GameMan GM { get { return Get<GameMan>(); } }
+
+	// Runs frames until the condition holds, for at most 200 s.
+	static void Until(Func<bool> condition){
+		for(int n = 0; n < 10000 && !condition(); n++) Do("wait 0.02");
+	}
+
+	static int Count(string tag){
+		return GameObject.scene.FindAll(o => o.tag == tag).Count;
+	}
 
 	[Fact]
 	public void BootReadsProgressKeepsGameManAndMusicAndGoesToMenu(){
@@ -61,7 +74,8 @@ public class JobTests {
 		Boot();
 		Assert.Equal(1, Get<Music>().Audio.volume);
 		Assert.False(Get<Music_Scena_Gra>().Audio.playOnAwake);
-		Do("click Play", "click SurvivalMod", "click PlayButton", "click Play", "wait 0.1");
+		ToCars();
+		Do("click Play", "wait 0.1");
 		Assert.Equal(0, Get<Music>().Audio.volume);
 		Assert.True(Get<Music_Scena_Gra>().Audio.playOnAwake);
 	}
@@ -90,7 +104,8 @@ public class JobTests {
 	[Fact]
 	public void CarChoiceBrowsesBetweenTwoCars(){
 		Boot(300);
-		Do("click Play", "click SurvivalMod", "click PlayButton", "click left");
+		ToCars();
+		Do("click left");
 		var showroom = Get<PresentationObj>();
 		Assert.Equal("1 / 2", showroom.infoNr.text);
 		Assert.Equal("Cash: 300", showroom.cashT.text);
@@ -111,7 +126,8 @@ public class JobTests {
 	[Fact]
 	public void BuyingCarTwoTakes20000OrChangesNothing(){
 		string prefs = Boot(19999);
-		Do("click Play", "click SurvivalMod", "click PlayButton", "click right", "click buy1");
+		ToCars();
+		Do("click right", "click buy1");
 		var showroom = Get<PresentationObj>();
 		Assert.True(showroom.info.activeSelf);
 		Do("click buy2");
@@ -131,14 +147,16 @@ public class JobTests {
 	[Fact]
 	public void PlayStartsTheChosenModeWithAnUnlockedCar(){
 		Boot();
-		Do("click Play", "click SurvivalMod", "click PlayButton", "click right", "click Play");
+		ToCars();
+		Do("click right", "click Play");
 		Assert.Equal("Wybor_Pojazdu", Application.loadedLevelName);
 		Do("click left", "click Play");
 		Assert.Equal("Scena_Gra", Application.loadedLevelName);
 		Assert.False(GM.survivalMod);
 		Assert.Equal("Car1", Get<Car>().gameObject.name);
 		Boot(0, 1);
-		Do("click Play", "click CheckPointMod", "click PlayButton", "click right", "click Play");
+		ToCars("CheckPointMod");
+		Do("click right", "click Play");
 		Assert.Equal("Scena_Gra2", Application.loadedLevelName);
 		Assert.False(GM.checkPointMod);
 		Assert.Equal("Car2", Get<Car>().gameObject.name);
@@ -148,7 +166,8 @@ public class JobTests {
 	[Fact]
 	public void CarDrivesAndTurnsWithTheCameraBehind(){
 		Boot();
-		Do("click Play", "click SurvivalMod", "click PlayButton", "click Play", "wait 1");
+		ToCars();
+		Do("click Play", "wait 1");
 		Transform car = Get<Car>().transform;
 		Assert.Equal(15, car.position.z, 0);
 		Do("hold d 0.9");
@@ -164,7 +183,86 @@ public class JobTests {
 	[Fact]
 	public void MenuLeavesARun(){
 		Boot();
-		Do("click Play", "click SurvivalMod", "click PlayButton", "click Play", "click Menu");
+		ToCars();
+		Do("click Play", "click Menu");
 		Assert.Equal("Menu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PoliceSpawnChaseAndStopTheCar(){
+		Boot();
+		ToCars();
+		Do("click Play", "wait 3.1");
+		Car car = Get<Car>();
+		Assert.Equal(1, Count("Dangerous"));
+		Transform police = GameObject.FindWithTag("Dangerous").transform;
+		Vector3 start = police.position;
+		Do("wait 1");
+		Assert.True(Vector3.Distance(police.position, car.transform.position) < Vector3.Distance(start, car.transform.position) - 15);
+		Until(() => car.speedM <= 0);
+		Assert.True(car.bum.activeSelf && GameObject.scene.Contains(car.bum));
+		Assert.Equal(car.transform.position.ToString(), car.bum.transform.position.ToString());
+	}
+
+	[Fact]
+	public void NoMoreThan30Police(){
+		Boot();
+		ToCars();
+		Do("click Play");
+		((NavMeshAgent)Get<EnemyManager>().enemy.GetComponent(typeof(NavMeshAgent))).speed = 0;
+		Do("wait 100");
+		Assert.Equal(30, Count("Dangerous"));
+	}
+
+	[Fact]
+	public void SurvivalPaysForTenSecondsOrMoreOnceAndReloads(){
+		string prefs = Boot();
+		ToCars();
+		Do("click Play", "hold d 1.8");
+		UI_Script ui = Get<UI_Script>();
+		Until(() => ui.car.speedM <= 0);
+		Assert.True(ui.timer1 < 10);
+		Do("wait 0.1");
+		Assert.Equal(0, GM.cashCount);
+		Assert.Equal(ui.timer1, GM.bestTime);
+		Do("wait 1.5");
+		ui = Get<UI_Script>();
+		Assert.Equal("Scena_Gra", Application.loadedLevelName);
+		Until(() => ui.car.speedM <= 0);
+		float time = ui.timer1;
+		Do("wait 1");
+		Assert.Equal("Time: " + time, ui.TimerText.text);
+		Assert.Equal("Best Time: " + time, ui.BestTimeText.text);
+		Assert.Equal("Cash: " + (int)(time * 25), ui.CashText.text);
+		Boot(0, 0, prefs);
+		Assert.Equal(time, GM.bestTime);
+		Assert.Equal((int)(time * 25), GM.cashCount);
+	}
+
+	[Fact]
+	public void CheckPointsPayAfterTheFirstThenTheTimeRunsAndTheBestCountLasts(){
+		string prefs = Boot();
+		ToCars("CheckPointMod");
+		Do("click Play", "wait 10");
+		UI_Script ui = Get<UI_Script>();
+		Assert.Equal(0, ui.timer1);
+		Assert.Equal(600, GM.cashCount);
+		Do("wait 11");
+		Assert.Equal("15 /15", ui.CheckPointT.text);
+		Assert.Equal(0, Count("CheckPoint"));
+		Assert.Equal(1400, GM.cashCount);
+		Assert.True(ui.timer1 > 0);
+		Until(() => ui.car.speedM <= 0);
+		int pay = (int)(ui.timer1 * 25);
+		Do("wait 1");
+		Assert.Equal(1400 + pay, GM.cashCount);
+		Assert.Equal(15, GM.bestCheckPoint);
+		Do("wait 0.5", "hold d 1.8");
+		Until(() => Get<Car>().speedM <= 0);
+		Do("wait 1.6", "click Menu", "click Play", "click CheckPointMod");
+		Assert.EndsWith("collected: 15", Get<WyborTrybuGryNewBehaviourScript>().Info.text);
+		Boot(0, 0, prefs);
+		Assert.Equal(15, GM.bestCheckPoint);
+		Assert.Equal(1400 + pay, GM.cashCount);
 	}
 }
