@@ -55,9 +55,14 @@ public class Application {
 		if(next >= 0) Load();
 	}
 
+	// The components of the active objects.
+	static List<Component> Active(){
+		return GameObject.scene.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
+	}
+
 	// The enabled behaviours of the active objects.
 	static List<Behaviour> Live(){
-		return GameObject.scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).ToList();
+		return Active().OfType<Behaviour>().Where(b => b.enabled).ToList();
 	}
 
 	internal static void Send(Component c, string message, params object[] args){
@@ -68,7 +73,7 @@ public class Application {
 	// Objects whose spheres begin to overlap both get OnCollisionEnter with the other.
 	static void Collide(){
 		var now = new HashSet<(SphereCollider, SphereCollider)>();
-		var bodies = GameObject.scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<SphereCollider>().ToList();
+		var bodies = Active().OfType<SphereCollider>().ToList();
 		for(int i = 0; i < bodies.Count; i++) for(int j = i + 1; j < bodies.Count; j++){
 			SphereCollider a = bodies[i], b = bodies[j];
 			if(Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius) continue;
