@@ -31,12 +31,12 @@ public class Program {
 		Application.Frame(Step);
 	}
 
-	// click NAME, hold KEY SECONDS, wait SECONDS
+	// click NAME (a method of a scene's script), hold KEY SECONDS, wait SECONDS
 	public static void Command(string line){
 		string[] words = line.Split(' ');
 		if(words[0] == "click"){
 			foreach(GameObject o in GameObject.scene.ToArray()) foreach(Component c in o.components){
-				MethodInfo method = c.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				MethodInfo method = !(c is MonoBehaviour) ? null : c.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 				if(method == null) continue;
 				method.Invoke(c, null);
 				Application.Frame(Step);
@@ -62,9 +62,10 @@ public class Program {
 			if(!o.activeSelf) continue;
 			Text text = o.GetComponent(typeof(Text)) as Text;
 			Behaviour shown = (o.GetComponent(typeof(Image)) ?? o.GetComponent(typeof(Button))) as Behaviour;
+			AudioSource audio = o.GetComponent(typeof(AudioSource)) as AudioSource;
 			if(text != null && text.enabled) Console.WriteLine("  " + o.name + ": " + text.text);
 			else if(shown != null && shown.enabled) Console.WriteLine("  " + o.name + " (shown)");
-			else if(text == null && shown == null) Console.WriteLine("  " + o.name + " [" + o.tag + "] at " + o.transform.position + " facing " + o.transform.rotation * Vector3.forward);
+			else if(text == null && shown == null) Console.WriteLine("  " + o.name + " [" + o.tag + "] at " + o.transform.position + " facing " + o.transform.rotation * Vector3.forward + (audio == null ? "" : ", volume " + audio.volume + (audio.isPlaying ? ", playing" : "")));
 		}
 	}
 
@@ -96,7 +97,9 @@ public class Program {
 		GameMan gm = Add<GameMan>("GameMan", "GM");
 		gm.player1 = CarPrefab("Car1");
 		gm.player2 = CarPrefab("Car2");
-		Add<AudioSource>("Music", "Music").gameObject.AddComponent<Music>();
+		AudioSource music = Add<AudioSource>("Music", "Music");
+		music.Play();
+		music.gameObject.AddComponent<Music>();
 		Add<AudioSource>("Music_Scena_Gra", "Music_Scena_Gra").gameObject.AddComponent<Music_Scena_Gra>();
 		Add<PreMenu_Next>("PreMenu_Next");
 	}

@@ -19,9 +19,9 @@ public class Music_Scena_Gra : MonoBehaviour {
 
 	
 	public virtual void Update (){
-			// playOnAwake only affects later activations, not a sound that is already playing.
-			if(Application.loadedLevelName == "Scena_Gra" || Application.loadedLevelName == "Scena_Gra2") Audio.playOnAwake = true;
-			else Audio.playOnAwake = false;
+			// playOnAwake only affects later activations, so the kept source is also played or stopped here.
+			if(Application.loadedLevelName == "Scena_Gra" || Application.loadedLevelName == "Scena_Gra2"){ Audio.playOnAwake = true; if(!Audio.isPlaying) Audio.Play(); }
+			else{ Audio.playOnAwake = false; Audio.Stop(); }
 		}
 	public virtual void Main (){
 	}

@@ -78,6 +78,10 @@ public class JobTests {
 		Do("click Play", "wait 0.1");
 		Assert.Equal(0, Get<Music>().Audio.volume);
 		Assert.True(Get<Music_Scena_Gra>().Audio.playOnAwake);
+		Assert.True(Get<Music_Scena_Gra>().Audio.isPlaying);
+		Do("click Menu", "wait 0.1");
+		Assert.False(Get<Music_Scena_Gra>().Audio.isPlaying);
+		Assert.Equal(1, Get<Music>().Audio.volume);
 	}
 
 	[Fact]

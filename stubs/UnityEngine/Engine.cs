@@ -160,6 +160,15 @@ public class PlayerPrefs {
 public class AudioSource : Behaviour {
 	public float volume = 1;
 	public bool playOnAwake;
+	public bool isPlaying;
+
+	public void Play(){
+		isPlaying = true;
+	}
+
+	public void Stop(){
+		isPlaying = false;
+	}
 }
 
 public class SphereCollider : Component {
