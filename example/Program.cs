@@ -36,7 +36,7 @@ public class Program {
 		string[] words = line.Split(' ');
 		if(words[0] == "click"){
 			foreach(GameObject o in GameObject.scene.ToArray()) foreach(Component c in o.components){
-				MethodInfo method = !(c is MonoBehaviour) ? null : c.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				MethodInfo method = c is MonoBehaviour ? c.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) : null;
 				if(method == null) continue;
 				method.Invoke(c, null);
 				Application.Frame(Step);
