@@ -30,9 +30,8 @@ public class PresentationObj : MonoBehaviour {
 	/// purchase.
 	/// </summary>
 	public virtual void Update (){
-		bool b = true;
 		if(i == 1) Locked.enabled = false;		
-		else if(i == 2 && GM.secondLocked == b) Locked.enabled = true;
+		else if(i == 2 && GM.secondLocked) Locked.enabled = true;
 		UpdateGui();
 	}
 	public virtual void right (){
@@ -59,8 +58,7 @@ public class PresentationObj : MonoBehaviour {
 	/// again.
 	/// </summary>
 	public virtual void Play (){
-		bool b = true;
-		if(GM.survivalMod == b){
+		if(GM.survivalMod){
 				if(i == 1){
 				GM.playerPrefab = GM.player1;
 				dobryWybor = true;
@@ -71,13 +69,13 @@ public class PresentationObj : MonoBehaviour {
 						dobryWybor = true;
 						}
 
-			if(dobryWybor == b){
+			if(dobryWybor){
 				Application.LoadLevel("Scena_Gra");
 				GM.survivalMod = false;
 				
 				}
 			}
-		else if(GM.checkPointMod == b){
+		else if(GM.checkPointMod){
 				if(i == 1){
 				GM.playerPrefab = GM.player1;
 				dobryWybor = true;
@@ -88,7 +86,7 @@ public class PresentationObj : MonoBehaviour {
 						dobryWybor = true;
 						}
 
-			if(dobryWybor == b){
+			if(dobryWybor){
 					Application.LoadLevel("Scena_Gra2");
 					GM.checkPointMod = false;
 				}

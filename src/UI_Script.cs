@@ -47,7 +47,6 @@ public Car car;
 
 public virtual void Update (){
 	
-	bool b = true;
 	
 	if(Application.loadedLevelName == "Scena_Gra"){
 		
@@ -119,10 +118,10 @@ public virtual void Update (){
 	}
 
 		// On-screen buttons steer the same way as the A and D keys.
-		if(leftClick == b){
+		if(leftClick){
 			car.transform.Rotate (Vector3.down * car.speedR * Time.deltaTime);
 			}
-			else if(rightClick == b){
+			else if(rightClick){
 			car.transform.Rotate (-Vector3.down * car.speedR * Time.deltaTime);
 			}
 		

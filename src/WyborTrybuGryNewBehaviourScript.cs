@@ -26,11 +26,10 @@ public class WyborTrybuGryNewBehaviourScript : MonoBehaviour {
 	/// Copies the local choice to GameMan every frame so the car selection screen sees it.
 	/// </summary>
 	public virtual void Update (){
-		bool b = true;
-		if(survivalMod == b) GM.survivalMod = true;
+		if(survivalMod) GM.survivalMod = true;
 		else GM.survivalMod = false;
 		
-		if(checkPointMod == b) GM.checkPointMod = true;
+		if(checkPointMod) GM.checkPointMod = true;
 		else GM.checkPointMod = false;
 		UpdateGui();
 	}	
@@ -39,14 +38,12 @@ public class WyborTrybuGryNewBehaviourScript : MonoBehaviour {
 	/// The two modes are exclusive; choosing one clears the other.
 	/// </summary>
 	public virtual void SurvivalMod (){
-		bool b = true;
-		if(checkPointMod == b) checkPointMod = false;
+		if(checkPointMod) checkPointMod = false;
 		survivalMod = true;
 	}
 	
 	public virtual void CheckPointMod (){
-		bool b = true;
-		if(survivalMod == b) survivalMod = false;
+		if(survivalMod) survivalMod = false;
 		checkPointMod = true;
 	}
 	
@@ -58,13 +55,12 @@ public virtual void UpdateGui (){
 		
 
 	
-	bool b = true;
-	if(survivalMod == b ){
+	if(survivalMod){
 		Info.enabled = true;
 		Play.enabled = true;
 		Info.text = "You have to run away, because you are wanted by police. You can earn money if your time will be larger than 10s. How Long you can run away?\n\n\nBest time: " + GM.bestTime;
 			}
-	else if(checkPointMod == b){
+	else if(checkPointMod){
 		Info.enabled = true;
 		Play.enabled = true;
 		Info.text = "You have to run away, because you are wanted by police. You have to look for check point on the roads. You can earn money if you collect check point. If you will collect all you can earn money if you survive long enough.\n\n\nThe best number of points collected: " + GM.bestCheckPoint;
@@ -77,9 +73,8 @@ public virtual void UpdateGui (){
 /// </summary>
 public virtual void PlayButton (){
 	
-	bool b = true;
-	if(survivalMod == b) Application.LoadLevel("Wybor_Pojazdu");
-	else if(checkPointMod == b) Application.LoadLevel("Wybor_Pojazdu");
+	if(survivalMod) Application.LoadLevel("Wybor_Pojazdu");
+	else if(checkPointMod) Application.LoadLevel("Wybor_Pojazdu");
 	
 	}
 public virtual void Main (){
