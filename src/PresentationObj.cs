@@ -122,8 +122,7 @@ public class PresentationObj : MonoBehaviour {
 	}
 	
 	public virtual void UpdateGui (){
-		// The total of 2 is hard-coded to match nr.
-		infoNr.text = (i + " / 2");
+		infoNr.text = (i + " / " + nr);
 		cashT.text = "Cash: " + (GM.cashCount);
 		}
 	public virtual void Main (){
