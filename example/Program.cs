@@ -120,7 +120,7 @@ public class Program {
 		showroom.buy = showroom.info.AddComponent<Button>();
 		Add<RotationCars>("DisplayCar1").transform.position = new Vector3(0, 0, 5);
 		Add<RotationCars>("DisplayCar2").transform.position = new Vector3(15, 0, 5);
-		Add<a>("a");
+		Add<Wybor_Pojazdu_Back>("Wybor_Pojazdu_Back");
 	}
 
 	static void Run(){

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [System.Serializable]
-public class a : MonoBehaviour {
+public class Wybor_Pojazdu_Back : MonoBehaviour {
 
 	public GameMan GM;
 	
